@@ -27,7 +27,8 @@ namespace Obravel.Example
                 Console.WriteLine("Field {0}: {1}", i, ((dynamic)description[i]).ToViewString((dynamic)values[i]));
             }
 
-            Console.WriteLine("CustomDate.Now: {0} ({1:u})", CustomDate.Now, CustomDate.DateTimeFromSeconds(CustomDate.Now));
+            int now = CustomDate.Now;
+            Console.WriteLine("CustomDate.Now: {0} ({1:u})", now, CustomDate.DateTimeFromSeconds(now));
         }
     }
 }
