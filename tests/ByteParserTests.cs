@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Obravel.ByteParser;
 using Obravel.ByteParser.DataTypes;
@@ -109,6 +110,23 @@ namespace Obravel.Tests
             Assert.True(dictionary.IsObjectsChanged(one, new Dictionary<int, string> { { 1, "b" } }));
             Assert.True(dictionary.IsObjectsChanged(null, one));
             Assert.Equal("1:a\r\n2:b\r\n", dictionary.ToViewString(new Dictionary<int, string> { { 1, "a" }, { 2, "b" } }));
+
+            // A repeated key keeps its first value, and its second value is still read past.
+            var withInt = new List<BaseDataType> { new DictionaryDataType<IntDataType, IntDataType, int, int>(), BaseLibrary.Int };
+            var repeated = new byte[] { 2, 0, 1, 0, 0, 0, 10, 0, 0, 0, 1, 0, 0, 0, 20, 0, 0, 0, 7, 0, 0, 0 };
+            Assert.Equal(new object[] { new Dictionary<int, int> { { 1, 10 } }, 7 }, Methods.ToObjects(withInt, repeated));
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5f, BaseLibrary.Float.Parse("1.5"));
+                Assert.Equal(1.5, BaseLibrary.Double.Parse("1.5"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

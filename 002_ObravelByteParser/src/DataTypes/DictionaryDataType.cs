@@ -37,8 +37,9 @@ namespace Obravel.ByteParser.DataTypes
             for (int i = 0; i < count; i++)
             {
                 var key = KeyDataType.ReadData(reader);
-                // Only the first occurrence of a key is added.
-                if (!data.ContainsKey(key)) data.Add(key, ValueDataType.ReadData(reader));
+                var value = ValueDataType.ReadData(reader);
+                // Only the first occurrence of a key is added; a repeat's value is still read past.
+                if (!data.ContainsKey(key)) data.Add(key, value);
             }
 
             return data;

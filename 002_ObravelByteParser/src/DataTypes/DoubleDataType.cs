@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace Obravel.ByteParser.DataTypes
@@ -24,9 +25,8 @@ namespace Obravel.ByteParser.DataTypes
 
         public override Double CustomParse(string value)
         {
-            // Double.Parse(string) uses the current culture, so the decimal separator accepted
-            // depends on the machine.
-            return Double.Parse(value);
+            // The invariant culture makes "1.5" read the same on every machine.
+            return Double.Parse(value, CultureInfo.InvariantCulture);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace Obravel.ByteParser.DataTypes
@@ -24,9 +25,8 @@ namespace Obravel.ByteParser.DataTypes
 
         public override Single CustomParse(string value)
         {
-            // Single.Parse(string) uses the current culture, so the decimal separator accepted
-            // depends on the machine.
-            return Single.Parse(value);
+            // The invariant culture makes "1.5" read the same on every machine.
+            return Single.Parse(value, CultureInfo.InvariantCulture);
         }
     }
 }
