@@ -24,13 +24,13 @@ namespace Obravel.ByteParser.DataTypes
     }
 
     /// <summary>
-    /// T1 is the enum of type tags, turned into the Type byte.
+    /// TEnum is the enum of type tags, turned into the Type byte.
     /// </summary>
-    public abstract class BaseDataType<T, T1> : BaseDataType where T1 : struct, IComparable
+    public abstract class BaseDataType<T, TEnum> : BaseDataType where TEnum : struct, IComparable
     {
         protected abstract T DefaultObject { get; }
 
-        protected abstract T1 TypeValue { get; }
+        protected abstract TEnum TypeValue { get; }
 
         protected abstract T Read(BinaryReader reader);
 
