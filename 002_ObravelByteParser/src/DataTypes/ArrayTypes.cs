@@ -17,7 +17,7 @@ namespace Obravel.ByteParser.DataTypes
 
         /// <summary>
         /// The array is sized from the stored count before any element is read. If the bytes end
-        /// early, ReadData throws and the partial array is dropped.
+        /// early, ReadData does not throw: each missing element is left false.
         /// </summary>
         protected override bool[] ReadByCount(BinaryReader reader, ushort count)
         {
